@@ -14,7 +14,8 @@ public class PauseSetting : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		// Every canvas starts disabled; the race controls are shown from the start.
+		RCCCanvas.enabled = true;
 	}
 
 	void Update(){

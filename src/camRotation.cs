@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Orbits the camera around the player, then runs a five-second countdown before releasing the AI
-/// cars.
+/// Orbits the camera around the player, then runs a five-second countdown before releasing the
+/// player and the AI cars.
 /// </summary>
 public class camRotation : MonoBehaviour {
  
@@ -54,6 +54,11 @@ public class camRotation : MonoBehaviour {
 		img.sprite = imggo;
 		yield return new WaitForSeconds (1f);
 		startGamePanel.SetActive (false); 
+		target.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
+		if (GameObject.FindGameObjectWithTag ("Collide")) 
+		{
+			GameObject.FindGameObjectWithTag ("Collide").SetActive (false);
+		}
 		for (int i = 0; i < AICars.Length; i++) {
 
 			// Clearing all Rigidbody constraints lets the AI cars move once the countdown shows

@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: one test at a time.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+public class GameTests {
+	static readonly string[] Lap = { "move 0 200", "move 200 200", "move 200 0", "move 0 0" };
+	readonly StringWriter output = new StringWriter ();
+
+	public GameTests () {
+		Console.SetOut (output);
+		Program.Begin ();
+	}
+
+	static string Play (params string[] commands) {
+		foreach (string command in commands)
+			Program.Do (command);
+		return Program.Screen ();
+	}
+
+	// Opens a scene as the game would, with what earlier play saved.
+	static string Open (string scene, int levelNumber, int other = 0, string otherKey = "BusNumber") {
+		PlayerPrefs.SetInt ("LevelNumber", levelNumber);
+		PlayerPrefs.SetInt (otherKey, other);
+		Application.LoadLevel (scene);
+		return Play ("wait 0.2");
+	}
+
+	// From the menu with every level up to this one reached: the showroom's bus, then the level.
+	static string Race (int level) {
+		Open ("PlayScreen", level);
+		return Play ("click play", "click select", "click level" + level, "wait 8.5");
+	}
+
+	[Fact]
+	public void MenuOpensOnTheStartCanvasWithMusic () {
+		Assert.Equal ("== PlayScreen ==\nplay\nsound\nsoundon\nrate\nmore\nprado\nmusic playing", Program.Screen ());
+	}
+
+	[Fact]
+	public void SoundButtonStopsTheMusicAndTheClicks () {
+		Assert.Contains ("soundoff\nrate", Play ("click sound"));
+		Assert.Contains ("music stopped", Program.Screen ());
+		output.GetStringBuilder ().Clear ();
+		Play ("click play", "click back");
+		Assert.DoesNotContain ("♪", output.ToString ());
+		Assert.Contains ("soundon\nrate", Play ("click sound"));
+		Assert.Contains ("music playing", Play ("click play"));
+		Assert.Contains ("♪ click", output.ToString ());
+	}
+
+	[Fact]
+	public void EscapeAsksBeforeQuitting () {
+		Assert.Equal ("== PlayScreen ==\nyes\nno\nmusic playing", Play ("key escape"));
+		Assert.Contains ("play\nsound", Play ("click no"));
+		Play ("key escape", "click yes");
+		Assert.True (Engine.quit);
+	}
+
+	[Fact]
+	public void BackButtonShowsTheLoadedAdElseQuits () {
+		Play ("key escape");
+		Assert.Contains ("ad shown: StartApp", output.ToString ());
+		Assert.False (Engine.quit);
+		Play ("click no", "key escape");
+		Assert.True (Engine.quit);
+	}
+
+	[Fact]
+	public void ShowroomSelectsOnlyUnlockedBuses () {
+		Assert.Equal ("== PlayScreen ==\nbus1 turned 1°\nleft\nright\nback\nmusic playing", Play ("click play", "click left"));
+		Play ("click select");
+		Assert.Contains ("no select to click", output.ToString ());
+		Assert.Contains ("bus0 turned 3°\nleft\nright\nselect\nback", Play ("click right"));
+		Assert.Contains ("level1\nlevel2 (locked)", Play ("click select"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("BusNumber"));
+		Assert.Contains ("play\nsound", Play ("click back", "click back"));
+
+		Open ("PlayScreen", 4);
+		Play ("click play", "click left", "click select");
+		Assert.Equal (1, PlayerPrefs.GetInt ("BusNumber"));
+	}
+
+	[Fact]
+	public void LevelSelectOpensReachedLevelsAndLoadsTheTrack () {
+		Assert.Contains ("level3 (locked)", Play ("click play", "click select", "click level2"));
+		Assert.Contains ("no level2 to click", output.ToString ());
+		Assert.StartsWith ("== Game1 ==", Play ("click level1"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("LevelNumber"));
+
+		Open ("PlayScreen", 3);
+		Assert.Contains ("level3\nlevel4 (locked)", Play ("click play", "click select"));
+		Assert.StartsWith ("== Game3 ==", Play ("click level3"));
+	}
+
+	[Fact]
+	public void RaceSetsUpBusModeAndSky () {
+		string night = Open ("Game1", 13, 2);
+		Assert.Contains ("pos \"1\"\nlapNumb \"0\"\n", night);
+		Assert.DoesNotContain ("knock", night);
+		Assert.Contains ("driving CarRed at 0, 100", night);
+		Assert.Contains ("sky Black, lights off, off", night);
+		Assert.Null (UnityEngine.Object.FindObjectOfType (typeof (CheckKnock)));
+
+		string day = Open ("Game2", 2, 3);
+		Assert.Contains ("knock \"\"", day);
+		Assert.Contains ("driving CarGreen", day);
+		Assert.Contains ("sky White, lights on, on", day);
+		Assert.NotNull (UnityEngine.Object.FindObjectOfType (typeof (CheckKnock)));
+	}
+
+	[Fact]
+	public void CountdownFreesTheCarsAfterTheIntroOrTheOrbit () {
+		string intro = Open ("Game2", 6);
+		Assert.Contains ("[3]", Play ("wait 4.3"));
+		Assert.Contains ("[GO]", Play ("wait 3"));
+		Assert.Contains ("driving CarBlue at 0, 100 speed 0 frozen", Play ("move 0 200"));
+		Assert.DoesNotContain ("frozen", Play ("wait 1"));
+		Assert.Contains ("barrier", Program.Screen ());
+		Assert.DoesNotContain ("barrier", Play ("wait 3"));
+		Assert.Contains ("driving CarBlue at 0, 200", Play ("move 0 200"));
+
+		Open ("Game5", 8);
+		Assert.Contains ("[2]", Play ("wait 2"));
+		Assert.Contains ("barrier\ndriving CarBlue at 0, 100 speed 0 frozen", Play ("wait 2.5"));
+		Assert.DoesNotContain ("frozen", Play ("wait 1"));
+		Assert.DoesNotContain ("barrier", Program.Screen ());
+		Assert.Contains ("driving CarBlue at 0, 200", Play ("move 0 200"));
+		Assert.NotEqual (0, Engine.Objects.Find (o => o.name == "camera").transform.position.x);
+	}
+}
