@@ -19,12 +19,15 @@ public class RCCCarControllerV2 : MonoBehaviour {
 	// A car drives only while it is freed, can be controlled and its engine runs.
 	void FixedUpdate () {
 		Rigidbody body = GetComponent<Rigidbody> ();
-		if (!steering || !canControl || !engineRunning || body.constraints != RigidbodyConstraints.None)
+		if (!steering)
 			return;
-		transform.LookAt (steerTo);
-		transform.position = Vector3.MoveTowards (transform.position, steerTo, speed * Time.deltaTime);
-		steering = (steerTo - transform.position).magnitude > 0;
-		body.velocity = steering ? transform.forward * speed : Vector3.zero;
+		bool drives = canControl && engineRunning && body.constraints == RigidbodyConstraints.None;
+		if (drives) {
+			transform.LookAt (steerTo);
+			transform.position = Vector3.MoveTowards (transform.position, steerTo, speed * Time.deltaTime);
+			steering = (steerTo - transform.position).magnitude > 0;
+		}
+		body.velocity = drives && steering ? transform.forward * speed : Vector3.zero;
 	}
 }
 

@@ -131,4 +131,112 @@ public class GameTests {
 		Assert.Contains ("driving CarBlue at 0, 200", Play ("move 0 200"));
 		Assert.NotEqual (0, Engine.Objects.Find (o => o.name == "camera").transform.position.x);
 	}
+
+	static string ThreeLaps () {
+		Play (Lap);
+		Play (Lap);
+		return Play (Lap);
+	}
+
+	[Fact]
+	public void LapRaceFirstAfterThreeLapsWinsElseFails () {
+		Race (5);
+		Assert.Contains ("pos \"1\"\nlapNumb \"3\"\nWFText \"YOU WIN THIS RACE\"", ThreeLaps ());
+		Assert.StartsWith ("== EndingScreen ==\nimageComplete", Play ("wait 10"));
+		Assert.Equal (6, PlayerPrefs.GetInt ("LevelNumber"));
+
+		Race (7);
+		Play ("wait 100");
+		Assert.Contains ("pos \"4\"\nlapNumb \"3\"\nWFText \"YOU FAILED\"", ThreeLaps ());
+		Assert.StartsWith ("== EndingScreen ==\nimageFailed", Play ("wait 10"));
+		Assert.Contains ("ad shown: Heyzap", output.ToString ());
+		Assert.Equal (7, PlayerPrefs.GetInt ("LevelNumber"));
+	}
+
+	[Fact]
+	public void LastLevelWonReturnsToTheMenu () {
+		Race (16);
+		Assert.Contains ("YOU WIN THIS RACE", ThreeLaps ());
+		Assert.StartsWith ("== PlayScreen ==\nplay", Play ("wait 10"));
+		Assert.Equal (16, PlayerPrefs.GetInt ("LevelNumber"));
+	}
+
+	[Fact]
+	public void KnockoutPutsOutTheLastCarThroughACheckpoint () {
+		Race (9);
+		Play ("wait 25", "move 0 200");
+		Assert.Contains ("knock \"4\"\nWFText \"YOU ARE KNOCKOUT\"", Play ("move 200 200"));
+		Assert.StartsWith ("== EndingScreen ==\nimageFailed", Play ("wait 10"));
+
+		Race (1);
+		Play (Lap);
+		Assert.DoesNotContain ("ai1", Play ("wait 4"));
+		Assert.Contains ("ai2", Program.Screen ());
+		Assert.DoesNotContain ("ai2", Play ("wait 7"));
+		Assert.Contains ("WFText \"YOU WIN THIS RACE\"", Play ("wait 7"));
+		Assert.StartsWith ("== EndingScreen ==\nimageComplete", Play ("wait 10"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("LevelNumber"));
+	}
+
+	[Fact]
+	public void BoostSpeedsTheBusForwardForFiveSeconds () {
+		Race (5);
+		Assert.Contains ("BoostShow\nbarrier\ndriving CarBlue at 0, 100 speed 50", Play ("click boost"));
+		Assert.Equal (50, GameObject.FindGameObjectWithTag ("Player").GetComponent<Rigidbody> ().velocity.z, 3);
+		Assert.DoesNotContain ("BoostShow", Play ("wait 5"));
+	}
+
+	[Fact]
+	public void PauseStopsTimeUntilResumeRestartOrMenu () {
+		Race (1);
+		string paused = Play ("click pause");
+		Assert.Contains ("barrier\n", paused);
+		Assert.Contains ("resume\nrestart\nmenu\nmusic", paused);
+		Assert.DoesNotContain ("boost", paused);
+		Assert.Contains ("ad shown: Unity", output.ToString ());
+		Assert.Contains ("barrier\n", Play ("wait 5"));
+		Assert.Contains ("pause\nboost\nmusic", Play ("click resume"));
+		Assert.DoesNotContain ("barrier", Play ("wait 3"));
+
+		Assert.Contains ("barrier\ndriving CarBlue at 0, 100 speed 0 frozen", Play ("click pause", "click restart"));
+		Assert.Contains ("[3]", Play ("wait 4.3"));
+		Assert.Equal ("== Loading ==", Play ("click pause", "click menu"));
+		Assert.Equal (1, Time.timeScale);
+	}
+
+	[Fact]
+	public void EscapeInARaceAsksBeforeLeaving () {
+		Race (1);
+		Assert.Contains ("yes\nno\nparking\ntaxi\nmusic", Play ("key escape"));
+		Assert.Equal (0, Time.timeScale);
+		Play ("click no", "wait 3");
+		Assert.DoesNotContain ("barrier", Program.Screen ());
+		Assert.DoesNotContain ("yes", Program.Screen ());
+		Assert.StartsWith ("== PlayScreen ==\nplay", Play ("key escape", "click yes"));
+	}
+
+	[Fact]
+	public void ResultScreenLeadsToTheNextLevelOrTheSameTrack () {
+		Assert.Equal ("== EndingScreen ==\nimageComplete\nnext\nmenu\narmy\nbus", Open ("EndingScreen", 2, 1, "winorretry"));
+		Assert.Contains ("== PlayScreen ==\nlevel1\nlevel2\nlevel3 (locked)", Play ("click next"));
+		Assert.DoesNotContain ("play", Program.Screen ());
+
+		Assert.Equal ("== EndingScreen ==\nimageFailed\ntry\nmenu\narmy\nbus", Open ("EndingScreen", 7, 0, "winorretry"));
+		Assert.StartsWith ("== Game3 ==", Play ("click try"));
+
+		Open ("EndingScreen", 4, 0, "winorretry");
+		Assert.Equal ("== Loading ==", Play ("click menu"));
+		Open ("EndingScreen", 4, 0, "winorretry");
+		Assert.StartsWith ("== PlayScreen ==\nplay", Play ("key escape"));
+	}
+
+	[Fact]
+	public void StoreLinksOpenTheirAddresses () {
+		Play ("click rate", "click more", "click prado");
+		Open ("EndingScreen", 1, 1, "winorretry");
+		Play ("click army", "click bus");
+		Open ("Game1", 1);
+		Play ("key escape", "click parking", "click taxi");
+		Assert.Equal (7, output.ToString ().Split ("open https://play.google.com/store/apps/").Length - 1);
+	}
 }
