@@ -190,30 +190,21 @@ public static class Scenes {
 		GameObject camera = Make ("camera");
 		camera.transform.position = new Vector3 (0, 10, 80);
 		Sprite[] sprites = new[] { "3", "2", "1", "GO" }.Select (name => new Sprite { name = name }).ToArray ();
-		if (scene == "Game5") {
-			camera.AddComponent<RCCCarCamera> ();
-			camRotation orbit = camera.AddComponent<camRotation> ();
-			orbit.startGamePanel = panel;
-			orbit.StartImage = startImage;
-			orbit.img = count;
-			orbit.img1 = sprites [0];
-			orbit.img2 = sprites [1];
-			orbit.img3 = sprites [2];
-			orbit.imggo = sprites [3];
-		} else {
+		if (scene != "Game5") {
 			Animator intro = camera.AddComponent<Animator> ();
 			intro.state = new Dictionary<string, string> { { "Game1", "camera" }, { "Game2", "Game2Cam" }, { "Game3", "game3Cam" } } [scene];
 			intro.length = 3;
-			camera.AddComponent<RCCCarCamera> ().enabled = false;
-			GoAnim go = camera.AddComponent<GoAnim> ();
-			go.startGamePanel = panel;
-			go.StartImage = startImage;
-			go.img = count;
-			go.img1 = sprites [0];
-			go.img2 = sprites [1];
-			go.img3 = sprites [2];
-			go.imggo = sprites [3];
 		}
+		camera.AddComponent<RCCCarCamera> ().enabled = scene == "Game5";
+		// GoAnim runs the countdown after the intro; Game5 has camRotation's orbit instead.
+		dynamic countdown = scene == "Game5" ? camera.AddComponent<camRotation> () : (MonoBehaviour) camera.AddComponent<GoAnim> ();
+		countdown.startGamePanel = panel;
+		countdown.StartImage = startImage;
+		countdown.img = count;
+		countdown.img1 = sprites [0];
+		countdown.img2 = sprites [1];
+		countdown.img3 = sprites [2];
+		countdown.imggo = sprites [3];
 
 		PauseSetting pause = Make ("pause").AddComponent<PauseSetting> ();
 		pause.button = click;
