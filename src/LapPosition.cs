@@ -68,7 +68,10 @@ public class LapPosition : MonoBehaviour {
         navigator.transform.localPosition = new Vector3(0f, carController.FrontLeftWheelCollider.transform.localPosition.y, carController.FrontLeftWheelCollider.transform.localPosition.z);
 
 
-        AICars = GameObject.FindGameObjectsWithTag("Vehicle");
+        GameObject[] cars = GameObject.FindGameObjectsWithTag("Vehicle");
+        // A car gone from the race moves the others to other slots: count again from first.
+        if (cars.Length != AICars.Length) { posi = 1; increAded = increAded1 = increAded2 = false; }
+        AICars = cars;
 
         // Race position is 1 plus the number of cars tagged "Vehicle" that have passed more
         // waypoints than the player. Each flag marks that its array slot has already added one, so
@@ -178,10 +181,10 @@ public class LapPosition : MonoBehaviour {
             }
         }
 
-        else if (AICars.Length == 0)
+        else if (AICars.Length == 0 && !WinorFail.activeSelf)
         {
-            // No tagged cars remain, which is treated as a win. Levels up to 15 go to func1 and
-            // level 16 to func2 after 10 seconds.
+            // No tagged cars remain, which is treated as a win, once, while no result is shown.
+            // Levels up to 15 go to func1 and level 16 to func2 after 10 seconds.
             if ((PlayerPrefs.GetInt("LevelNumber") <= 15))
             {
 

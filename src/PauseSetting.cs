@@ -81,8 +81,9 @@ public class PauseSetting : MonoBehaviour {
 		if(PlayerPrefs.GetInt("SoundOnOff")==0){
 			button.Play();
 		}
-		// Escape set timeScale to 0, so dismissing the quit prompt has to restore it.
-		Time.timeScale = 1f;
+		// Escape set timeScale to 0, so dismissing the quit prompt restores it, unless the pause
+		// menu is still shown.
+		Time.timeScale = pauseCanvas.enabled ? 0f : 1f;
 		QuitCanvas.enabled  = false;
 
 	}

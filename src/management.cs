@@ -9,6 +9,7 @@ public class management : MonoBehaviour {
 	public void  Boost () {
 		BoostShow.SetActive (true);
 		gameObject.GetComponent<Rigidbody> ().velocity = transform.forward * 50;
+		CancelInvoke ("func");
 		Invoke ("func", 5f);
 	}
 

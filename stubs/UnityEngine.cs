@@ -29,7 +29,7 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public readonly Transform transform;
 		internal readonly List<Component> components = new List<Component> ();
-		bool activeSelf = true;
+		public bool activeSelf { get; private set; } = true;
 
 		public GameObject (string name) {
 			this.name = name;
@@ -71,6 +71,10 @@ namespace UnityEngine {
 
 		public void Invoke (string methodName, float time) {
 			Engine.invokes.Add (Tuple.Create (this, methodName, Engine.time + time));
+		}
+
+		public void CancelInvoke (string methodName) {
+			Engine.invokes.RemoveAll (call => call.Item1 == this && call.Item2 == methodName);
 		}
 
 		public void StartCoroutine (string methodName) {

@@ -174,8 +174,14 @@ public class GameTests {
 		Assert.Contains ("ai2", Program.Screen ());
 		Assert.DoesNotContain ("ai2", Play ("wait 7"));
 		Assert.Contains ("WFText \"YOU WIN THIS RACE\"", Play ("wait 7"));
+		Assert.Contains ("driving CarBlue at 0, 0 speed 0", Play ("move 0 50", "move 0 50"));
 		Assert.StartsWith ("== EndingScreen ==\nimageComplete", Play ("wait 10"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("LevelNumber"));
+
+		// Cutting to the first checkpoint ahead of ai1 only: ai1 goes out, two cars stay ahead.
+		Race (1);
+		Assert.DoesNotContain ("ai1", Play ("wait 10", "move 200 200", "wait 5"));
+		Assert.Equal (3, PlayerPrefs.GetInt ("PlayerPos"));
 	}
 
 	[Fact]
