@@ -348,7 +348,7 @@ namespace UnityEngine {
 			return type.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		}
 
-		static bool Live (Component c) { return c && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled); }
+		static bool Live (Component c) { return c && (c is Behaviour b ? b.isActiveAndEnabled : c.gameObject.activeInHierarchy); }
 
 		static void StartScripts () {
 			foreach (Component c in Objects.ToArray ().SelectMany (o => o.components.ToArray ()))
