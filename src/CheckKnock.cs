@@ -8,8 +8,8 @@ using UnityEngine.UI;
 public class CheckKnock : MonoBehaviour {
 
 	public Text knock;
-	int i;
-	int j;
+	int carsPassed;
+	int carsInRace;
 	int winorretry;
 	GameObject[] AICars;
 
@@ -22,8 +22,8 @@ public class CheckKnock : MonoBehaviour {
 	void Update(){
 		AICars = GameObject.FindGameObjectsWithTag("Vehicle");
 		// Recounted every frame, so the target shrinks as vehicles are deactivated; with three
-		// vehicles j is 4.
-		j=AICars.Length+1;
+		// vehicles carsInRace is 4.
+		carsInRace=AICars.Length+1;
 	}
 
 	void func(){
@@ -34,9 +34,9 @@ public class CheckKnock : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other){
 		if(other.gameObject.tag == "Vehicle" || other.gameObject.tag == "Player"){
-			i++;
-			if(i==j){
-				knock.text=i.ToString();
+			carsPassed++;
+			if(carsPassed==carsInRace){
+				knock.text=carsPassed.ToString();
 				if(other.gameObject.tag == "Vehicle"){
 					other.gameObject.SetActive(false);
 				}
@@ -48,7 +48,7 @@ public class CheckKnock : MonoBehaviour {
 					// visible.
 					Invoke("func",10f);
 				}
-				i=0;
+				carsPassed=0;
 			}
 		}
 	}
