@@ -52,7 +52,7 @@ public class EndingScreen : MonoBehaviour {
 		if(PlayerPrefs.GetInt("SoundOnOff")==0){
 			button.Play();
 		}
-		func();
+		LoadLevelTrack();
 	}
 	public void NextLevel () {		
 		if(PlayerPrefs.GetInt("SoundOnOff")==0){
@@ -68,7 +68,7 @@ public class EndingScreen : MonoBehaviour {
 	/// Maps LevelNumber to a scene in a repeating cycle of four: 1, 5, 9 and 13 load Game1, and 4,
 	/// 8, 12 and 16 load Game5; values outside 1 to 16 load nothing.
 	/// </summary>
-	void func(){
+	void LoadLevelTrack(){
 		if(PlayerPrefs.GetInt("LevelNumber")==1){
 			Application.LoadLevel("Game1");
 		}

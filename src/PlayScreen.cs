@@ -39,7 +39,7 @@ public class PlayScreen : MonoBehaviour {
 			LevelCanvas.enabled = false;
 			QuitCanvas.enabled = false;
 			TruckCanvas.enabled = false; 
-			func1();
+			ShowStartCanvas();
 	
 		}
 	}
@@ -55,7 +55,7 @@ public class PlayScreen : MonoBehaviour {
 		}
 	}
 
-	void func1(){
+	void ShowStartCanvas(){
 		LoadingCanvas.enabled = false;
 		StartCanvas.enabled= true;    
 	}
