@@ -27,11 +27,11 @@ public class LapPosition : MonoBehaviour {
     private NavMeshAgent navigator;
     private GameObject navigatorObject;
     float resltMAg;
-    int posi = 1;
+    int racePosition = 1;
 
-    bool increAded;
-    bool increAded1;
-    bool increAded2;
+    bool aheadCounted;
+    bool aheadCounted1;
+    bool aheadCounted2;
 
     bool[] jun;
 
@@ -70,28 +70,28 @@ public class LapPosition : MonoBehaviour {
 
         GameObject[] cars = GameObject.FindGameObjectsWithTag("Vehicle");
         // A car gone from the race moves the others to other slots: count again from first.
-        if (cars.Length != AICars.Length) { posi = 1; increAded = increAded1 = increAded2 = false; }
+        if (cars.Length != AICars.Length) { racePosition = 1; aheadCounted = aheadCounted1 = aheadCounted2 = false; }
         AICars = cars;
 
         // Race position is 1 plus the number of cars tagged "Vehicle" that have passed more
         // waypoints than the player. Each flag marks that its array slot has already added one, so
         // a car ahead is counted once and taken off again once the player passes it. Equal counts
         // change nothing. Example: two of three cars ahead gives 3. Only counts of 0 to 3 are
-        // handled; any other count leaves posi unchanged.
+        // handled; any other count leaves racePosition unchanged.
         if (AICars.Length == 3)
         {
             if (AICars[0] != null)
             {
 
-                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == false)
+                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted == false)
                 {
-                    posi++;
-                    increAded = true;
+                    racePosition++;
+                    aheadCounted = true;
                 }
-                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == true)
+                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted == true)
                 {
-                    increAded = false;
-                    posi--;
+                    aheadCounted = false;
+                    racePosition--;
                 }
             }
 
@@ -101,30 +101,30 @@ public class LapPosition : MonoBehaviour {
             if (AICars[1] != null)
             {
 
-                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == false)
+                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted1 == false)
                 {
-                    posi++;
-                    increAded1 = true;
+                    racePosition++;
+                    aheadCounted1 = true;
                 }
-                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == true)
+                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted1 == true)
                 {
-                    increAded1 = false;
-                    posi--;
+                    aheadCounted1 = false;
+                    racePosition--;
                 }
             }
 
             if (AICars[2] != null)
             {
 
-                if (totalWaypointPassed < AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && increAded2 == false)
+                if (totalWaypointPassed < AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted2 == false)
                 {
-                    posi++;
-                    increAded2 = true;
+                    racePosition++;
+                    aheadCounted2 = true;
                 }
-                else if (totalWaypointPassed > AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && increAded2 == true)
+                else if (totalWaypointPassed > AICars[2].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted2 == true)
                 {
-                    increAded2 = false;
-                    posi--;
+                    aheadCounted2 = false;
+                    racePosition--;
                 }
             }
         }
@@ -133,15 +133,15 @@ public class LapPosition : MonoBehaviour {
             if (AICars[0] != null)
             {
 
-                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == false)
+                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted == false)
                 {
-                    posi++;
-                    increAded = true;
+                    racePosition++;
+                    aheadCounted = true;
                 }
-                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == true)
+                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted == true)
                 {
-                    increAded = false;
-                    posi--;
+                    aheadCounted = false;
+                    racePosition--;
                 }
             }
 
@@ -151,15 +151,15 @@ public class LapPosition : MonoBehaviour {
             if (AICars[1] != null)
             {
 
-                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == false)
+                if (totalWaypointPassed < AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted1 == false)
                 {
-                    posi++;
-                    increAded1 = true;
+                    racePosition++;
+                    aheadCounted1 = true;
                 }
-                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && increAded1 == true)
+                else if (totalWaypointPassed > AICars[1].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted1 == true)
                 {
-                    increAded1 = false;
-                    posi--;
+                    aheadCounted1 = false;
+                    racePosition--;
                 }
             }
         }
@@ -168,15 +168,15 @@ public class LapPosition : MonoBehaviour {
             if (AICars[0] != null)
             {
 
-                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == false)
+                if (totalWaypointPassed < AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted == false)
                 {
-                    posi++;
-                    increAded = true;
+                    racePosition++;
+                    aheadCounted = true;
                 }
-                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && increAded == true)
+                else if (totalWaypointPassed > AICars[0].GetComponent<RCCAICarController>().totalWaypointPassed && aheadCounted == true)
                 {
-                    increAded = false;
-                    posi--;
+                    aheadCounted = false;
+                    racePosition--;
                 }
             }
         }
@@ -210,9 +210,9 @@ public class LapPosition : MonoBehaviour {
 
 
             // PlayerPos is stored only while pos is assigned. Navigation reads this stored value,
-            // not posi, when it decides the result at lap 3.
-            PlayerPrefs.SetInt("PlayerPos", posi);
-            pos.text = posi.ToString();
+            // not racePosition, when it decides the result at lap 3.
+            PlayerPrefs.SetInt("PlayerPos", racePosition);
+            pos.text = racePosition.ToString();
         }
     }
 
