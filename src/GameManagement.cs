@@ -77,8 +77,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (false);
 			knockout.SetActive (true);
 			RenderSettings.skybox = White;
-			lt.GetComponent<Light> ().enabled = true;
-			lt2.GetComponent<Light> ().enabled = true;
+			lt.enabled = true;
+			lt2.enabled = true;
 			// Only knockout levels use the checkpoints. Lap levels switch all three off.
 			checkpoint [0].SetActive (true);
 			checkpoint [1].SetActive (true);
@@ -89,8 +89,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (false);
 			knockout.SetActive (true);
 			RenderSettings.skybox = White;
-			lt.GetComponent<Light> ().enabled = true;
-			lt2.GetComponent<Light> ().enabled = true;
+			lt.enabled = true;
+			lt2.enabled = true;
 			checkpoint [0].SetActive (true);
 			checkpoint [1].SetActive (true);
 			checkpoint [2].SetActive (true);
@@ -100,8 +100,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (false);
 			knockout.SetActive (true);
 			RenderSettings.skybox = White;
-			lt.GetComponent<Light> ().enabled = true;
-			lt2.GetComponent<Light> ().enabled = true;
+			lt.enabled = true;
+			lt2.enabled = true;
 			checkpoint [0].SetActive (true);
 			checkpoint [1].SetActive (true);
 			checkpoint [2].SetActive (true);
@@ -111,8 +111,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (false);
 			knockout.SetActive (true);
 			RenderSettings.skybox = White;
-			lt.GetComponent<Light> ().enabled = true;
-			lt2.GetComponent<Light> ().enabled = true;
+			lt.enabled = true;
+			lt2.enabled = true;
 			checkpoint [0].SetActive (true);
 			checkpoint [1].SetActive (true);
 			checkpoint [2].SetActive (true);
@@ -124,8 +124,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (true);
 			knockout.SetActive (false);
 			RenderSettings.skybox = White;
-			lt.GetComponent<Light> ().enabled = true;
-			lt2.GetComponent<Light> ().enabled = true;
+			lt.enabled = true;
+			lt2.enabled = true;
 			checkpoint [0].SetActive (false);
 			checkpoint [1].SetActive (false);
 			checkpoint [2].SetActive (false);
@@ -135,8 +135,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (true);
 			knockout.SetActive (false);
 			RenderSettings.skybox = White;
-			lt.GetComponent<Light> ().enabled = true;
-			lt2.GetComponent<Light> ().enabled = true;
+			lt.enabled = true;
+			lt2.enabled = true;
 			checkpoint [0].SetActive (false);
 			checkpoint [1].SetActive (false);
 			checkpoint [2].SetActive (false);
@@ -146,8 +146,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (true);
 			knockout.SetActive (false);
 			RenderSettings.skybox = White;
-			lt.GetComponent<Light> ().enabled = true;
-			lt2.GetComponent<Light> ().enabled = true;
+			lt.enabled = true;
+			lt2.enabled = true;
 			checkpoint [0].SetActive (false);
 			checkpoint [1].SetActive (false);
 			checkpoint [2].SetActive (false);
@@ -157,8 +157,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (true);
 			knockout.SetActive (false);
 			RenderSettings.skybox = White;
-			lt.GetComponent<Light> ().enabled = true;
-			lt2.GetComponent<Light> ().enabled = true;
+			lt.enabled = true;
+			lt2.enabled = true;
 			checkpoint [0].SetActive (false);
 			checkpoint [1].SetActive (false);
 			checkpoint [2].SetActive (false);
@@ -173,8 +173,8 @@ public class GameManagement : MonoBehaviour
 			// Night is the Black skybox with both scene lights disabled. Only the skybox material
 			// and the two lights differ between day and night.
 			RenderSettings.skybox = Black;
-			lt.GetComponent<Light> ().enabled = false;
-			lt2.GetComponent<Light> ().enabled = false;
+			lt.enabled = false;
+			lt2.enabled = false;
 			checkpoint [0].SetActive (true);
 			checkpoint [1].SetActive (true);
 			checkpoint [2].SetActive (true);
@@ -184,8 +184,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (false);
 			knockout.SetActive (true);
 			RenderSettings.skybox = Black;
-			lt.GetComponent<Light> ().enabled = false;
-			lt2.GetComponent<Light> ().enabled = false;
+			lt.enabled = false;
+			lt2.enabled = false;
 			checkpoint [0].SetActive (true);
 			checkpoint [1].SetActive (true);
 			checkpoint [2].SetActive (true);
@@ -195,8 +195,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (false);
 			knockout.SetActive (true);
 			RenderSettings.skybox = Black;
-			lt.GetComponent<Light> ().enabled = false;
-			lt2.GetComponent<Light> ().enabled = false;
+			lt.enabled = false;
+			lt2.enabled = false;
 			checkpoint [0].SetActive (true);
 			checkpoint [1].SetActive (true);
 			checkpoint [2].SetActive (true);
@@ -206,8 +206,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (false);
 			knockout.SetActive (true);
 			RenderSettings.skybox = Black;
-			lt.GetComponent<Light> ().enabled = false;
-			lt2.GetComponent<Light> ().enabled = false;
+			lt.enabled = false;
+			lt2.enabled = false;
 			checkpoint [0].SetActive (true);
 			checkpoint [1].SetActive (true);
 			checkpoint [2].SetActive (true);
@@ -219,8 +219,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (true);
 			knockout.SetActive (false);
 			RenderSettings.skybox = Black;
-			lt.GetComponent<Light> ().enabled = false;
-			lt2.GetComponent<Light> ().enabled = false;
+			lt.enabled = false;
+			lt2.enabled = false;
 			checkpoint [0].SetActive (false);
 			checkpoint [1].SetActive (false);
 			checkpoint [2].SetActive (false);
@@ -230,8 +230,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (true);
 			knockout.SetActive (false);
 			RenderSettings.skybox = Black;
-			lt.GetComponent<Light> ().enabled = false;
-			lt2.GetComponent<Light> ().enabled = false;
+			lt.enabled = false;
+			lt2.enabled = false;
 			checkpoint [0].SetActive (false);
 			checkpoint [1].SetActive (false);
 			checkpoint [2].SetActive (false);
@@ -241,8 +241,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (true);
 			knockout.SetActive (false);
 			RenderSettings.skybox = Black;
-			lt.GetComponent<Light> ().enabled = false;
-			lt2.GetComponent<Light> ().enabled = false;
+			lt.enabled = false;
+			lt2.enabled = false;
 			checkpoint [0].SetActive (false);
 			checkpoint [1].SetActive (false);
 			checkpoint [2].SetActive (false);
@@ -252,8 +252,8 @@ public class GameManagement : MonoBehaviour
 			lap.SetActive (true);
 			knockout.SetActive (false);
 			RenderSettings.skybox = Black;
-			lt.GetComponent<Light> ().enabled = false;
-			lt2.GetComponent<Light> ().enabled = false;
+			lt.enabled = false;
+			lt2.enabled = false;
 			checkpoint [0].SetActive (false);
 			checkpoint [1].SetActive (false);
 			checkpoint [2].SetActive (false);
