@@ -23,8 +23,6 @@ public class camRotation : MonoBehaviour {
 		GetComponent<RCCCarCamera> ().enabled = false; 
 		 // AI cars are collected once here; cars tagged later are not released at the start.
 		 AICars= GameObject.FindGameObjectsWithTag ("Vehicle"); 
-		for(int i=0;i<AICars.Length;i++){
-		}
 		// A zero delay defers enabling the car camera until Invoke next runs instead of within
 		// Start.
 		Invoke ("RccActive",0);
