@@ -307,17 +307,20 @@ namespace UnityEngine {
 			StartScripts ();
 			if (Time.timeScale != 0) Send ("FixedUpdate");
 			Send ("Update");
-			foreach (var call in invokes.Where (c => c.Item3 <= time + 1e-6).ToArray ()) {
+			foreach (var call in invokes.Where (c => Due (c.Item3)).ToArray ()) {
 				invokes.Remove (call);
 				if (call.Item1) Method (call.Item1.GetType (), call.Item2).Invoke (call.Item1, null);
 			}
 			foreach (Routine routine in routines.ToArray ()) {
 				if (!routine.owner || !routine.owner.gameObject.activeInHierarchy) routines.Remove (routine);
-				else if (routine.resume <= time + 1e-6) routine.Step ();
+				else if (Due (routine.resume)) routine.Step ();
 			}
 			Send ("LateUpdate");
 			if (pending >= 0) Load (pending);
 		}
+
+		// Whether a time has come; the margin keeps sums of 0.1 s frames from just missing it.
+		static bool Due (double at) { return at <= time + 1e-6; }
 
 		public static void Press (string key) {
 			held.Add (key);
